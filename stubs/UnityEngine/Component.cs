@@ -21,7 +21,7 @@ namespace UnityEngine {
 		}
 
 		internal override bool isDestroyed {
-			get { return owner != null && owner.isDestroyed; }
+			get { return owner is not null && owner.isDestroyed; }
 		}
 
 		public T GetComponent<T>() {

@@ -78,7 +78,7 @@ namespace UnityEngine {
 			List<BoxCollider2D> colliders = new List<BoxCollider2D>();
 			foreach (GameObject g in activeObjects()) {
 				BoxCollider2D box = g.GetComponent<BoxCollider2D>();
-				if (box != null && box.enabled && g.alive) {
+				if (box is not null && box.enabled && g.alive) {
 					colliders.Add(box);
 				}
 			}

@@ -34,18 +34,18 @@ namespace UnityEngine {
 		}
 
 		public bool activeInHierarchy {
-			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		/// <summary>
 		/// False once a Destroy is due on this object or one above it.
 		/// </summary>
 		internal bool alive {
-			get { return !destroyed && !destroyPending && (transform.parent == null || transform.parent.gameObject.alive); }
+			get { return !destroyed && !destroyPending && (transform.parent is null || transform.parent.gameObject.alive); }
 		}
 
 		bool inScene {
-			get { return transform.parent == null ? Engine.roots.Contains(this) : transform.parent.gameObject.inScene; }
+			get { return transform.parent is null ? Engine.roots.Contains(this) : transform.parent.gameObject.inScene; }
 		}
 
 		public void SetActive(bool value) {
@@ -114,11 +114,11 @@ namespace UnityEngine {
 				copyFields(c, cc);
 				cc.owner = copy;
 				copy.components.Add(cc);
-				if (c == transform) {
+				if (ReferenceEquals(c, transform)) {
 					copy.transform = (Transform)cc;
 				}
 			}
-			if (parent != null) {
+			if (parent is not null) {
 				copy.transform.attach(parent);
 			}
 			foreach (Transform child in transform) {

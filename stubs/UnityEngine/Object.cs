@@ -18,8 +18,8 @@ namespace UnityEngine {
 
 		// A destroyed object compares equal to null.
 		public static bool operator ==(Object a, Object b) {
-			bool aNull = (object)a == null || a.isDestroyed;
-			bool bNull = (object)b == null || b.isDestroyed;
+			bool aNull = a is null || a.isDestroyed;
+			bool bNull = b is null || b.isDestroyed;
 			if (aNull || bNull) {
 				return aNull && bNull;
 			}
@@ -58,7 +58,7 @@ namespace UnityEngine {
 		/// </summary>
 		public static void Destroy(Object obj) {
 			GameObject g = obj as GameObject;
-			if ((object)g != null) {
+			if (g is not null) {
 				g.destroyPending = true;
 				Engine.pendingDestroy.Add(g);
 			}

@@ -20,8 +20,8 @@ namespace UnityEngine {
 		/// The world position: children move with their parent.
 		/// </summary>
 		public Vector3 position {
-			get { return parentTransform == null ? local : parentTransform.position + local; }
-			set { local = parentTransform == null ? value : value - parentTransform.position; }
+			get { return parentTransform is null ? local : parentTransform.position + local; }
+			set { local = parentTransform is null ? value : value - parentTransform.position; }
 		}
 
 		public Vector3 localScale {
@@ -31,7 +31,7 @@ namespace UnityEngine {
 
 		internal Vector3 lossyScale {
 			get {
-				Vector3 s = parentTransform == null ? Vector3.one : parentTransform.lossyScale;
+				Vector3 s = parentTransform is null ? Vector3.one : parentTransform.lossyScale;
 				return new Vector3(s.x * scale.x, s.y * scale.y, s.z * scale.z);
 			}
 		}
@@ -56,7 +56,7 @@ namespace UnityEngine {
 		public void SetParent(Transform newParent) {
 			Vector3 world = position;
 			detach();
-			if (newParent != null) {
+			if (newParent is not null) {
 				attach(newParent);
 			} else {
 				Engine.roots.Add(gameObject);
@@ -70,7 +70,7 @@ namespace UnityEngine {
 		}
 
 		internal void detach() {
-			if (parentTransform != null) {
+			if (parentTransform is not null) {
 				parentTransform.children.Remove(this);
 				parentTransform = null;
 			} else {
