@@ -8,8 +8,8 @@ public class MusicManager : MonoBehaviour {
 	private AudioSource audioSource;
 	private AudioListener audioListener;
 	private UnityEngine.UI.Slider volumeSlider;
-	private AudioClip menuSong;
-	private AudioClip levelSong;
+	public AudioClip menuSong;
+	public AudioClip levelSong;
 	private readonly string playerPrefsKey = "musicVolume";
 
 	// Use this for initialization
