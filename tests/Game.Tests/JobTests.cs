@@ -205,6 +205,7 @@ public class JobTests : GameTest {
 		Assert.True(chumtoad().transform.position.y <= 3.5f);
 		waitUntil(() => children("BulletsParent").Any(b => b.GetComponent<DirectionBullet>() != null), 1);
 
+		place(find("chumtoad"), 5, 3.5f);
 		waitUntil(() => boss.hp < 300, 2);
 		Assert.Equal(5f * boss.hp / 300, boss.transform.GetChild(0).localScale.x, 3);
 		boss.takeDamage(boss.hp + 100);
