@@ -81,7 +81,7 @@ public abstract class GameTest : IDisposable {
 
 	protected static GameObject spawn(string path, float x, float y) {
 		GameObject g = UnityEngine.Object.Instantiate(Resources.Load(path)) as GameObject;
-		g.transform.position = new Vector3(x, y, 0);
+		place(g, x, y);
 		return g;
 	}
 
