@@ -129,7 +129,7 @@ public static class Commands {
 		}
 		if (GameObject.Find("LevelsParent").transform.childCount > 0) {
 			s.AppendLine("enemies " + count("EnemiesParent") + ", coins " + count("MoneyParent") + ", items " + count("ItemsParent")
-				+ ", bullets " + count("BulletsParent") + ", walls " + count("WallsParent"));
+				+ ", bullets " + count("BulletsParent") + ", walls " + count("WallsParent") + " (" + solidWalls() + " solid)");
 		}
 		List<string> warnings = new List<string>();
 		foreach (GameObject g in objects) {
@@ -151,5 +151,15 @@ public static class Commands {
 
 	static int count(string parent) {
 		return GameObject.Find(parent).transform.childCount;
+	}
+
+	static int solidWalls() {
+		int solid = 0;
+		foreach (Transform wall in GameObject.Find("WallsParent").transform) {
+			if (wall.GetComponent<BoxCollider2D>().enabled) {
+				solid++;
+			}
+		}
+		return solid;
 	}
 }

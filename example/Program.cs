@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 
 /// <summary>
-/// Builds the scene, then runs frames while it reads one command a line from standard input.
+/// Builds the scene, then runs frames while it reads one command a line from standard input; a frame runs before each command.
 /// </summary>
 public static class Program {
 	public static void Main() {
@@ -23,8 +23,9 @@ public static class Program {
 
 		while (!Application.quitRequested && !lines.IsCompleted) {
 			string line;
+			Commands.wait(0);
 			if (!lines.TryTake(out line)) {
-				Commands.wait(0);
+				continue;
 			} else if (line.Trim() == "quit") {
 				break;
 			} else {
