@@ -30,7 +30,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// One frame: due Starts, Updates, 2-D triggers, then the frame's Destroys.
+		/// One frame: due Starts, 2-D triggers, Updates, then the frame's Destroys.
 		/// </summary>
 		public static void runFrame() {
 			DateTime now = DateTime.Now;
@@ -52,12 +52,12 @@ namespace UnityEngine {
 					m.send("Start");
 				}
 			}
+			triggers();
 			foreach (MonoBehaviour m in behaviours) {
 				if (m.started && runs(m)) {
 					m.send("Update");
 				}
 			}
-			triggers();
 
 			foreach (GameObject g in pendingDestroy.ToArray()) {
 				destroyNow(g);

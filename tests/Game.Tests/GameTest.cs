@@ -99,12 +99,10 @@ public abstract class GameTest : IDisposable {
 	}
 
 	/// <summary>
-	/// Brings the level's boss down fast, with the chumtoad firing beside it so that no bullet
-	/// meets it before its health bar has started.
+	/// Brings the level's boss down fast.
 	/// </summary>
 	protected static Boss bossInBattle(string path) {
 		Resources.Load<GameObject>(path).GetComponent<Boss>().speed = 10;
-		place(find("chumtoad"), 1, 5);
 		clearEnemies();
 		waitUntil(() => find("BossParent").transform.childCount > 5, 3);
 		Boss boss = find("BossParent").transform.GetChild(5).GetComponent<Boss>();
