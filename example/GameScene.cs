@@ -151,11 +151,9 @@ public static class GameScene {
 			e.speed = speed[type];
 			e.shootingFrequency = shootingFrequency[type];
 			e.damage = damage[type];
-			if (type == 1 || type == 2 || type == 4) {
-				EnemyAnimation animation = enemy.AddComponent<EnemyAnimation>();
-				animation.type = type;
-				animation.timeBetweenFrames = 0.1f;
-			}
+			EnemyAnimation animation = enemy.AddComponent<EnemyAnimation>();
+			animation.type = type;
+			animation.timeBetweenFrames = 0.1f;
 		}
 		for (int i = 0; i < 3; i++) {
 			sprite("Prefabs/Enemies/Sprites/tank" + i);

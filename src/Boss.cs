@@ -327,7 +327,7 @@ public class Boss : MonoBehaviour {
 				// whereOk is 0..3 and marks the one quarter of the field that gets no warning and
 				// no bullets. It must stay the same from the warning step to the shootExceptFor
 				// step.
-				whereOk = (int) System.Math.Floor (Random.value * 4);
+				whereOk = (int) System.Math.Floor (Random.value * 4) % 4;
 				showWarnings(whereOk);
 				wallfactory.makeRandomWalls();
 				phaseTimer.restart();
@@ -357,7 +357,7 @@ public class Boss : MonoBehaviour {
 			if (phaseTimer.ElapsedTime > 500) {
 				// This local which shadows the field and picks prefab enemy0..enemy4. Seven spawns
 				// run, phaseNumber 23..29, at 500 ms intervals.
-				int which = (int) System.Math.Floor (Random.value * 5);
+				int which = (int) System.Math.Floor (Random.value * 5) % 5;
 				spawnEnemy(which);
 				phaseNumber ++;
 				phaseTimer.restart();
@@ -644,7 +644,7 @@ public class Boss : MonoBehaviour {
 		} else if (phaseNumber < 6) { // makes walls for the first time
 			// The first walls wait 5800 ms, which gives the five diagonal waves time to clear.
 			if (phaseTimer.ElapsedTime > 5800) { 
-				whereOk = (int) System.Math.Floor (Random.value * 4);
+				whereOk = (int) System.Math.Floor (Random.value * 4) % 4;
 				showWarnings(whereOk);
 				wallfactory.makeRandomWalls();
 				phaseTimer.restart();

@@ -14,9 +14,9 @@ public class EnemyAnimation : MonoBehaviour {
 	int[] max;
 
 	void Start () {
-		// Frame counts per type, indexed by type. Types 0 to 2 work here, type 4 skips the lookup,
-		// and any other type would go past the end of the array.
-		max = new int[3]{0, 6, 11};
+		// Frame counts per type, indexed by type. Types 0 and 3 show only their idle sprite, and
+		// type 4 skips the lookup.
+		max = new int[4]{1, 6, 11, 1};
 
 		spriteRenderer = gameObject.GetComponent<SpriteRenderer> ();
 
@@ -28,7 +28,7 @@ public class EnemyAnimation : MonoBehaviour {
 			loadSprites ();
 		} else {		//tank enemies - certain sprites for different damages
 			// A tank picks one of three sprites at random and is not animated.
-			int tankType = Mathf.FloorToInt(Random.value*3);
+			int tankType = Mathf.FloorToInt(Random.value*3) % 3;
 			spriteRenderer.sprite = Resources.Load<Sprite>("Prefabs/Enemies/Sprites/tank"+tankType);
 		}
 	}

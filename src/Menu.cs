@@ -106,8 +106,8 @@ public class Menu : MonoBehaviour {
 
 
 	private void giveMotivationalQuote () {
-		// Random.value can be 1, which would index one past the end of the array.
-		GameObject.Find ("motivationalQuote").GetComponent<UnityEngine.UI.Text> ().text = motivationalQuotes [(int)Mathf.Floor (Random.value * motivationalQuotes.Length)];
+		// Random.value can be 1, so the index wraps to stay inside the array.
+		GameObject.Find ("motivationalQuote").GetComponent<UnityEngine.UI.Text> ().text = motivationalQuotes [(int)Mathf.Floor (Random.value * motivationalQuotes.Length) % motivationalQuotes.Length];
 	}
 
 	private void makeLevel(int which) {

@@ -10,6 +10,7 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable {
 	readonly string prefsFile = Path.GetTempFileName();
+	readonly TextWriter stderr = Console.Error;
 
 	protected GameTest() {
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
@@ -17,6 +18,7 @@ public abstract class GameTest : IDisposable {
 
 	public void Dispose() {
 		File.Delete(prefsFile);
+		Console.SetError(stderr);
 	}
 
 	protected static void start() {

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -72,6 +74,8 @@ public class JobTests : GameTest {
 
 	[Fact]
 	public void enemiesShootHitAndRam() {
+		StringWriter errors = new StringWriter();
+		Console.SetError(errors);
 		start();
 		playLevel(0);
 		GameObject shot = spawn("Prefabs/Enemies/enemyBullet", 5, 4.5f);
@@ -101,6 +105,7 @@ public class JobTests : GameTest {
 				&& shooters[1].GetComponent<SpriteRenderer>().sprite.name != "enemy1sprite0";
 		}, 3.5);
 		Assert.StartsWith("tank", shooters[4].GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal("", errors.ToString());
 	}
 
 	[Fact]
