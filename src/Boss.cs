@@ -541,7 +541,7 @@ public class Boss : MonoBehaviour {
 			// which is the pause before the direction flips.
 			if (bulletAngle > 72) { //left to right
 				bulletAngle = 0;
-				notBullets = notBullets = (int) (System.Math.Floor(Random.value * 10) * 2 + 36); //+36 to +54
+				notBullets = (int) (System.Math.Floor(Random.value * 10) * 2 + 36); //+36 to +54
 				phaseNumber++;
 				phaseTimer.restart();
 			}
