@@ -24,8 +24,6 @@ public class Menu : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		timer = new SimpleTimer ();
-		// Replaced on the next line by the scene's main camera.
-		camera = new Camera ();
 		camera = GameObject.Find ("Main Camera").GetComponent<Camera> ();
 		menu = GameObject.Find ("Menu");
 		goToMenu ("Main");
@@ -172,7 +170,6 @@ public class Menu : MonoBehaviour {
 		camera.backgroundColor = c;
 	}
 	public GameObject findMenu(string whichMenu) {
-		Transform transform = GameObject.Find ("Menu").transform;
 		List<GameObject> gameObjectsList = new List<GameObject> ();
 		// Searches children of this component's own object, which is expected to be the "Menu"
 		// object.
