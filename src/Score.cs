@@ -68,8 +68,8 @@ public Score() {
 		UnityEngine.UI.Text levelKills = GameObject.Find ("levelKills").GetComponent<UnityEngine.UI.Text> ();
 		levelKills.text = kills.ToString ();
 
-		UnityEngine.UI.Text lastKillerHp = GameObject.Find ("levelHpLeft").GetComponent<UnityEngine.UI.Text> ();
-		lastKillerHp.text = hpLeft.ToString ();
+		UnityEngine.UI.Text levelHpLeft = GameObject.Find ("levelHpLeft").GetComponent<UnityEngine.UI.Text> ();
+		levelHpLeft.text = hpLeft.ToString ();
 	}
 
 }
